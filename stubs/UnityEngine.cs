@@ -94,9 +94,8 @@ public class MonoBehaviour : Component
     public static void PassTime(float seconds)
     {
         float end = now + seconds;
-        while (invokes.Count > 0 && invokes.Min(i => i.at) <= end)
+        while (invokes.Count > 0 && invokes.MinBy(i => i.at) is var next && next.at <= end)
         {
-            var next = invokes.MinBy(i => i.at);
             invokes.Remove(next);
             now = next.at;
             if (next.target)
