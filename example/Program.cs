@@ -42,6 +42,6 @@ load.LoadURL("http://share.example/more");
 new GameObject("Button").AddComponent<LoadButton>().LoadLevel("Garage");
 load.LoadLevel("Level1");
 load.RestartLevel();
-Debug.Log("--- ads removed for good; prefs saved in " + Application.persistentDataPath);
+Debug.Log("--- ads removed for good");
 Ads.RemoveAdsPermanently();
 Ads.ShowAd();

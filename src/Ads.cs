@@ -62,7 +62,7 @@ public class Ads : MonoBehaviour
                 resultCallback = result =>
                 {
                     Debug.Log("Unity Ads .didCompleteRewardedVideo");
-                    if (Shop != null)
+                    if (result == UnityEngine.Advertisements.ShowResult.Finished && Shop != null)
                     {
                         Shop.RewardedVideoComplete();
                     }

@@ -1,9 +1,9 @@
-// Stand-in for the Unity Ads service: every video is ready and is watched to the end.
+// Stand-in for the Unity Ads service: every video is ready and ends with result.
 using System;
 
 namespace UnityEngine.Advertisements;
 
-public enum ShowResult { Finished }
+public enum ShowResult { Finished, Skipped }
 
 public class ShowOptions
 {
@@ -13,11 +13,13 @@ public class ShowOptions
 
 public static class Advertisement
 {
+    public static ShowResult result;
+
     public static bool isReady(string zone) => true;
 
     public static void Show(string zone, ShowOptions options)
     {
         Debug.Log("Advertisement Show video in zone " + zone + ", pause " + options.pause);
-        options.resultCallback?.Invoke(ShowResult.Finished);
+        options.resultCallback?.Invoke(result);
     }
 }

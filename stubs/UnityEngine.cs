@@ -27,7 +27,6 @@ public class Object
         }
     }
 
-    // Adds a copy named after the original to the scene.
     public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
     {
         Debug.Log("Instantiate " + original.name);
@@ -58,7 +57,7 @@ public class GameObject : Object
 
     public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-    // Calls the named method, public or private, on each MonoBehaviour of this object.
+    // Calls the method on each MonoBehaviour of this object.
     public void SendMessage(string methodName, object value = null)
     {
         if (!components.OfType<MonoBehaviour>().ToList().Aggregate(false, (found, b) => b.Call(methodName, value) | found))
@@ -117,7 +116,7 @@ public class Renderer : Component { public bool enabled = true; }
 public class Collider : Component { }
 public class AnimationClip : Object { }
 public class AudioClip : Object { }
-public struct Vector3 { public float x, y, z; }
+public struct Vector3 { }
 public struct Quaternion { public static Quaternion identity; }
 
 public class Animation : Component

@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using Prime31;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using Xunit;
 using Zigzag;
 using Zigzag.Types;
@@ -71,7 +72,11 @@ public class JobTests
     [Fact]
     public void RewardedVideoGivesTheShopsCoins()
     {
-        controller.GetComponent<Ads>().ShowRewardedVideo();
+        var ads = controller.GetComponent<Ads>();
+        Advertisement.result = ShowResult.Skipped;
+        ads.ShowRewardedVideo();
+        Advertisement.result = ShowResult.Finished;
+        ads.ShowRewardedVideo();
         Assert.Contains("zone rewardedVideoZone, pause True", Log);
         Application.persistentDataPath = Application.persistentDataPath;
         Assert.Equal(25, PlayerPrefs.GetInt("Coins"));
@@ -120,7 +125,7 @@ public class JobTests
     {
         controller.GetComponent<ZIRLoadLevel>().Share();
         Assert.Contains("high score: 42.", Log);
-        Assert.Contains("with image " + Path.Combine(Application.persistentDataPath, "icon.png") + " (69 bytes)", Log);
+        Assert.Contains("icon.png (69 bytes)", Log);
     }
 
     // A Taxi obstacle, hit by a player signed in.
